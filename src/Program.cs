@@ -1,0 +1,10 @@
+using System;
+
+internal static class Program
+{
+	[STAThread]
+	private static void Main()
+	{
+		_SmallBasicProgram._Main();
+	}
+}
