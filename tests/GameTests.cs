@@ -104,7 +104,7 @@ public class GameTests
 		WaitFor(() => Get("bulletexists").ToString() == "False");
 		double missed = InGame(() => Number("missedshots"));
 		Press(Keys.Space, "OnKeyDown");
-		string bullet = InGame(() => Get("bullet").ToString());
+		WaitFor(() => Get("bulletexists").ToString() == "True");
 		WaitFor(() => Get("bulletexists").ToString() == "False");
 		Assert.Equal("Missed Shots: " + (missed + 1) + " " + (missed + 1), InGame(() => ShapeOf("scoretext").Text + " " + Get("missedshots").ToString()));
 		Assert.Null(ShapeOf("bullet"));
