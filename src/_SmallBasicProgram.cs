@@ -105,11 +105,13 @@ internal sealed class _SmallBasicProgram
 				moveplayer();
 			}
 			// The bullet is moved before the collision check, so the hit test uses this frame's
-			// position. A bullet that is removed on the left edge in movebullet still gets checked
-			// once with its last position.
+			// position. A bullet that is removed on the left edge in movebullet is a miss and is
+			// not checked.
 			if (Microsoft.SmallBasic.Library.Primitive.ConvertToBoolean(bulletexists == (Microsoft.SmallBasic.Library.Primitive)"True")) {
 				movebullet();
-				checkbulletballooncollision();
+				if (Microsoft.SmallBasic.Library.Primitive.ConvertToBoolean(bulletexists == (Microsoft.SmallBasic.Library.Primitive)"True")) {
+					checkbulletballooncollision();
+				}
 			}
 		}
 		Microsoft.SmallBasic.Library.GraphicsWindow.ShowMessage((Microsoft.SmallBasic.Library.Primitive)"You have shot the balloon down, with " + missedshots + (Microsoft.SmallBasic.Library.Primitive)" missed shots!", (Microsoft.SmallBasic.Library.Primitive)"Game Over!");

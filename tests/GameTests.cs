@@ -108,6 +108,17 @@ public class GameTests
 		WaitFor(() => Get("bulletexists").ToString() == "False");
 		Assert.Equal("Missed Shots: " + (missed + 1) + " " + (missed + 1), InGame(() => ShapeOf("scoretext").Text + " " + Get("missedshots").ToString()));
 		Assert.Null(ShapeOf("bullet"));
+		// A bullet one step from the padding, and the balloon moving onto it in that frame: a miss,
+		// and no hit.
+		Press(Keys.Space, "OnKeyDown");
+		WaitFor(() => Get("bulletexists").ToString() == "True");
+		InGame(() => {
+			Set("bulletx", 12);
+			Set("balloony", Number("bullety") - 13);
+			Set("balloondeltay", 3);
+		});
+		WaitFor(() => Get("bulletexists").ToString() == "False");
+		Assert.Equal((missed + 2) + " False", InGame(() => Get("missedshots").ToString() + " " + Get("gamewon").ToString()));
 	}
 
 	[Fact]
