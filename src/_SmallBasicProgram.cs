@@ -16,7 +16,7 @@ internal sealed class _SmallBasicProgram
 	private static Microsoft.SmallBasic.Library.Primitive bullet_height;
 	private static Microsoft.SmallBasic.Library.Primitive bullet_width;
 	private static Microsoft.SmallBasic.Library.Primitive bullet_speed;
-	private static Microsoft.SmallBasic.Library.Primitive wndow_padding;
+	private static Microsoft.SmallBasic.Library.Primitive window_padding;
 	private static Microsoft.SmallBasic.Library.Primitive window_width;
 	private static Microsoft.SmallBasic.Library.Primitive window_height;
 	private static Microsoft.SmallBasic.Library.Primitive score_panel_height;
@@ -76,7 +76,7 @@ internal sealed class _SmallBasicProgram
 		bullet_width = (Microsoft.SmallBasic.Library.Primitive)10;
 		// Bullet speed is tied to the balloon speed: 3 × 1.5 = 4.5 pixels per frame.
 		bullet_speed = balloon_speed * (Microsoft.SmallBasic.Library.Primitive)1.5;
-		wndow_padding = (Microsoft.SmallBasic.Library.Primitive)10;
+		window_padding = (Microsoft.SmallBasic.Library.Primitive)10;
 		window_width = (Microsoft.SmallBasic.Library.Primitive)640;
 		window_height = (Microsoft.SmallBasic.Library.Primitive)480;
 		score_panel_height = (Microsoft.SmallBasic.Library.Primitive)45;
@@ -130,7 +130,7 @@ internal sealed class _SmallBasicProgram
 		Microsoft.SmallBasic.Library.GraphicsWindow.BrushColor = (Microsoft.SmallBasic.Library.Primitive)"White";
 		Microsoft.SmallBasic.Library.GraphicsWindow.PenColor = (Microsoft.SmallBasic.Library.Primitive)"Black";
 		// Half the padding, 5 px, is used as the border pen width.
-		Microsoft.SmallBasic.Library.GraphicsWindow.PenWidth = wndow_padding / (Microsoft.SmallBasic.Library.Primitive)2;
+		Microsoft.SmallBasic.Library.GraphicsWindow.PenWidth = window_padding / (Microsoft.SmallBasic.Library.Primitive)2;
 		// The border fills the window below the score panel, so the panel area stays outside it.
 		border = Microsoft.SmallBasic.Library.Shapes.AddRectangle(gw, gh - score_panel_height);
 		Microsoft.SmallBasic.Library.Shapes.Move(border, (Microsoft.SmallBasic.Library.Primitive)0, score_panel_height);
@@ -139,9 +139,9 @@ internal sealed class _SmallBasicProgram
 	{
 		Microsoft.SmallBasic.Library.GraphicsWindow.BrushColor = (Microsoft.SmallBasic.Library.Primitive)"Black";
 		// The font size is the panel height minus the top and bottom padding: 45 − 20 = 25.
-		Microsoft.SmallBasic.Library.GraphicsWindow.FontSize = score_panel_height - wndow_padding * (Microsoft.SmallBasic.Library.Primitive)2;
+		Microsoft.SmallBasic.Library.GraphicsWindow.FontSize = score_panel_height - window_padding * (Microsoft.SmallBasic.Library.Primitive)2;
 		scoretext = Microsoft.SmallBasic.Library.Shapes.AddText((Microsoft.SmallBasic.Library.Primitive)"Missed Shots: " + missedshots);
-		Microsoft.SmallBasic.Library.Shapes.Move(scoretext, wndow_padding, wndow_padding);
+		Microsoft.SmallBasic.Library.Shapes.Move(scoretext, window_padding, window_padding);
 	}
 	internal static void createballoon()
 	{
@@ -149,11 +149,11 @@ internal sealed class _SmallBasicProgram
 		Microsoft.SmallBasic.Library.GraphicsWindow.PenColor = (Microsoft.SmallBasic.Library.Primitive)"LimeGreen";
 		Microsoft.SmallBasic.Library.GraphicsWindow.PenWidth = balloon_outline_thickness;
 		balloon = Microsoft.SmallBasic.Library.Shapes.AddEllipse(balloon_diameter, balloon_diameter);
-		balloonx = wndow_padding;
+		balloonx = window_padding;
 		// The start y is a random offset within the playable height, moved below the score panel
 		// and padding. Half the diameter is then taken off. With the defaults,
 		// GetRandomNumber(415) gives 1..415, so y is 40..470 before the limit checks pull it back.
-		balloony = Microsoft.SmallBasic.Library.Math.GetRandomNumber(gh - wndow_padding * (Microsoft.SmallBasic.Library.Primitive)2 - score_panel_height) + wndow_padding + score_panel_height - balloon_diameter / (Microsoft.SmallBasic.Library.Primitive)2;
+		balloony = Microsoft.SmallBasic.Library.Math.GetRandomNumber(gh - window_padding * (Microsoft.SmallBasic.Library.Primitive)2 - score_panel_height) + window_padding + score_panel_height - balloon_diameter / (Microsoft.SmallBasic.Library.Primitive)2;
 		Microsoft.SmallBasic.Library.Shapes.Move(balloon, balloonx, balloony);
 	}
 	internal static void animateballoon()
@@ -161,7 +161,7 @@ internal sealed class _SmallBasicProgram
 		currstep += (Microsoft.SmallBasic.Library.Primitive)1;
 		// The balloon picks a new direction once per second, or at once when it touches the top or
 		// bottom limit. Resetting currstep here also restarts the one second timer after a bounce.
-		if (Microsoft.SmallBasic.Library.Primitive.ConvertToBoolean(Microsoft.SmallBasic.Library.Primitive.op_Or(Microsoft.SmallBasic.Library.Primitive.op_Or((currstep >= frames_till_ball_changes_dir), (balloony <= wndow_padding + score_panel_height)), (balloony >= gh - wndow_padding - balloon_diameter)))) {
+		if (Microsoft.SmallBasic.Library.Primitive.ConvertToBoolean(Microsoft.SmallBasic.Library.Primitive.op_Or(Microsoft.SmallBasic.Library.Primitive.op_Or((currstep >= frames_till_ball_changes_dir), (balloony <= window_padding + score_panel_height)), (balloony >= gh - window_padding - balloon_diameter)))) {
 			changeydirection();
 			currstep = (Microsoft.SmallBasic.Library.Primitive)0;
 		}
@@ -176,10 +176,10 @@ internal sealed class _SmallBasicProgram
 		gh = Microsoft.SmallBasic.Library.GraphicsWindow.Height;
 		// At a limit the random choice is overridden so the balloon always heads back into the
 		// play area. Without this it could pick the outward direction and stick past the edge.
-		if (Microsoft.SmallBasic.Library.Primitive.ConvertToBoolean((balloony <= wndow_padding + score_panel_height))) {
+		if (Microsoft.SmallBasic.Library.Primitive.ConvertToBoolean((balloony <= window_padding + score_panel_height))) {
 			balloondirection = (Microsoft.SmallBasic.Library.Primitive)1;
 		}
-		if (Microsoft.SmallBasic.Library.Primitive.ConvertToBoolean((balloony >= gh - wndow_padding - balloon_diameter))) {
+		if (Microsoft.SmallBasic.Library.Primitive.ConvertToBoolean((balloony >= gh - window_padding - balloon_diameter))) {
 			balloondirection = -((Microsoft.SmallBasic.Library.Primitive)1);
 		}
 		balloondeltay = balloondirection * balloon_speed;
@@ -201,7 +201,7 @@ internal sealed class _SmallBasicProgram
 		playerbarrel = Microsoft.SmallBasic.Library.Shapes.AddRectangle(player_barrel_width, player_barrel_height);
 		// The player sits at the right edge and the barrel points left, toward the balloon at x =
 		// padding.
-		playerbodyx = gw - wndow_padding - player_width;
+		playerbodyx = gw - window_padding - player_width;
 		playerbarrelx = playerbodyx - player_barrel_width;
 		// The body is centred vertically in the space below the score panel: 240 − 20 + 22.5 =
 		// 242.5 with the defaults.
@@ -216,7 +216,7 @@ internal sealed class _SmallBasicProgram
 		// A move is taken only if the whole body stays strictly inside the padded play area, below
 		// the score panel. Otherwise the player stays where it is, so it can stop a few pixels
 		// short of the edge.
-		if (Microsoft.SmallBasic.Library.Primitive.ConvertToBoolean(Microsoft.SmallBasic.Library.Primitive.op_And((newplayerbodyy > wndow_padding + score_panel_height), (newplayerbodyy + player_height < gh - wndow_padding)))) {
+		if (Microsoft.SmallBasic.Library.Primitive.ConvertToBoolean(Microsoft.SmallBasic.Library.Primitive.op_And((newplayerbodyy > window_padding + score_panel_height), (newplayerbodyy + player_height < gh - window_padding)))) {
 			playerbodyy = newplayerbodyy;
 			// The barrel y is worked out again from the body so the barrel stays centred on it
 			// vertically.
@@ -249,7 +249,7 @@ internal sealed class _SmallBasicProgram
 		newbulletx = bulletx - bullet_speed;
 		// Reaching the left padding counts as a miss. The shape is removed and the on screen
 		// counter is updated.
-		if (Microsoft.SmallBasic.Library.Primitive.ConvertToBoolean((newbulletx > wndow_padding))) {
+		if (Microsoft.SmallBasic.Library.Primitive.ConvertToBoolean((newbulletx > window_padding))) {
 			bulletx = newbulletx;
 			Microsoft.SmallBasic.Library.Shapes.Move(bullet, bulletx, bullety);
 		} else {
