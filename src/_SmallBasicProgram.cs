@@ -115,8 +115,8 @@ internal sealed class _SmallBasicProgram
 			}
 		}
 		Microsoft.SmallBasic.Library.GraphicsWindow.ShowMessage((Microsoft.SmallBasic.Library.Primitive)"You have shot the balloon down, with " + missedshots + (Microsoft.SmallBasic.Library.Primitive)" missed shots!", (Microsoft.SmallBasic.Library.Primitive)"Game Over!");
-		Microsoft.SmallBasic.Library.Program.End();
 		// Program.End is reached only after the message box is dismissed.
+		Microsoft.SmallBasic.Library.Program.End();
 		Microsoft.SmallBasic.Library.TextWindow.PauseIfVisible();
 		Microsoft.SmallBasic.Library.Internal.SmallBasicApplication.EndProgram();
 	}
@@ -281,8 +281,8 @@ internal sealed class _SmallBasicProgram
 			} else {
 				// Otherwise the nearest point of the bullet is one of its corners. This is the
 				// squared distance from that corner to the balloon centre. For example, with
-				// distances 12 and 13 and half sizes 5, it is 7² + 8² = 113, which is above 15² =
-				// 225? No, it is below, so it is a hit.
+				// distances 12 and 13 and half sizes 5, it is 7² + 8² = 113, which is below 15² =
+				// 225, so it is a hit.
 				cornerdistancesq = Microsoft.SmallBasic.Library.Math.Power(centrepointdistancex - bullet_width / (Microsoft.SmallBasic.Library.Primitive)2, (Microsoft.SmallBasic.Library.Primitive)2) + Microsoft.SmallBasic.Library.Math.Power(centrepointdistancey - bullet_height / (Microsoft.SmallBasic.Library.Primitive)2, (Microsoft.SmallBasic.Library.Primitive)2);
 				// Squared values are compared so no square root is needed. The radius is 15 with
 				// the default diameter of 30.
