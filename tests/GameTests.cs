@@ -25,7 +25,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void Job1_StartShowsTheWindowScoreBalloonAndPlayer()
+	public void StartShowsTheWindowScoreBalloonAndPlayer()
 	{
 		Assert.Equal(640, GraphicsWindow.Width.Number);
 		Assert.Equal(480, GraphicsWindow.Height.Number);
@@ -40,7 +40,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void Job2_BalloonFlies3PxAFrameAt60FpsAndTurns()
+	public void BalloonFlies3PxAFrameAt60FpsAndTurns()
 	{
 		InGame(() => {
 			Set("balloony", 100);
@@ -67,7 +67,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void Job3_ArrowsMoveThePlayer2PxAFrameUntilReleased()
+	public void ArrowsMoveThePlayer2PxAFrameUntilReleased()
 	{
 		double start = Number("playerbodyy");
 		double up = Hold(Keys.Up);
@@ -83,7 +83,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void Job4_SpaceFiresOneGrayBulletThatFliesLeft()
+	public void SpaceFiresOneGrayBulletThatFliesLeft()
 	{
 		HoldBalloonAt(400);
 		Press(Keys.Space, "OnKeyDown");
@@ -98,7 +98,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void Job5_ABulletAtTheLeftPaddingCountsAMiss()
+	public void ABulletAtTheLeftPaddingCountsAMiss()
 	{
 		HoldBalloonAt(400);
 		WaitFor(() => Get("bulletexists").ToString() == "False");
@@ -173,7 +173,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void Job6_AHitEndsTheGameWithTheMissCount()
+	public void AHitEndsTheGameWithTheMissCount()
 	{
 		WaitFor(() => Get("bulletexists").ToString() == "False");
 		HoldBalloonAt(InGame(() => Number("playerbarrely")) + 7.5 - 15);
