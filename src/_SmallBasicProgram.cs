@@ -152,7 +152,7 @@ internal sealed class _SmallBasicProgram
 		balloonx = window_padding;
 		// The start y is a random offset within the playable height, moved below the score panel
 		// and padding. Half the diameter is then taken off. With the defaults,
-		// GetRandomNumber(415) gives 1..415, so y is 40..470 before the limit checks pull it back.
+		// GetRandomNumber(415) gives 1..415, so y is 41..455 before the limit checks pull it back.
 		balloony = Microsoft.SmallBasic.Library.Math.GetRandomNumber(gh - window_padding * (Microsoft.SmallBasic.Library.Primitive)2 - score_panel_height) + window_padding + score_panel_height - balloon_diameter / (Microsoft.SmallBasic.Library.Primitive)2;
 		Microsoft.SmallBasic.Library.Shapes.Move(balloon, balloonx, balloony);
 	}
